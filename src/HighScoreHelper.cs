@@ -47,15 +47,18 @@ public class HighScoreHelper : MonoBehaviour
         // A score of 0 is never recorded.
         if (score == 0)
             return;
-        // When the table is full, the lowest entry is dropped only if the new score beats it.
-        if (highScore.Count == maxCount && score > highScore[maxCount-1].score)
-        {
-            highScore.RemoveAt(maxCount - 1);
-        }
-
         // An equal score is replaced, refreshing its date. With [500, 300] and 300, the old 300
         // goes and a new 300 is added.
         highScore.RemoveAll(x => x.score == score);
+
+        // When the table is full, the lowest entry is dropped only if the new score beats it;
+        // otherwise the new score is not stored, so the table never grows past maxCount.
+        if (highScore.Count == maxCount)
+        {
+            if (score < highScore[maxCount - 1].score)
+                return;
+            highScore.RemoveAt(maxCount - 1);
+        }
 
 
         highScore.Add(new HighScore(System.DateTime.Now.ToShortDateString(), score));
