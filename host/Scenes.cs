@@ -325,6 +325,7 @@ public static class Scenes
             DoorController door = Make("DoorController", null).AddComponent<DoorController>();
             door.walls.Add(DoorWall("DoorBottom", 3f, -1.5f, 3.2f).AddComponent<WallTopDown>());
             door.walls.Add(DoorWall("DoorTop", 3f, 1.75f, 3.3f).AddComponent<WallTopDown>());
+            Object.Instantiate(big, new Vector3(6f, -1.5f, 0f), Quaternion.identity).name = "BallBehindDoor";
         }
         if (name == "Level12")
         {

@@ -158,6 +158,8 @@ public class JobTests : Play
         Assert.Equal(4, Data.Instance.PlayerLife);
         Assert.True(Player.Death);
         Assert.NotNull(Find("HalloBlack"));
+        Do("click Quit");
+        Assert.Null(Find("QuitWindow"));
         Do("wait 3");
         Assert.Equal("3", TextOf("Countdown"));
         Assert.False(Player.Death);
@@ -214,6 +216,7 @@ public class JobTests : Play
         Do("wait 1", "click Fire", "wait 10");
         Assert.Equal(0, Data.Instance.PlayerLife);
         Assert.NotNull(Find("LoseWindow"));
+        Assert.Single(GameObject.FindGameObjectsWithTag(Tags.BALL), x => x.GetComponent<SpriteRenderer>().enabled);
         Do("click Menu", "wait 1.1");
         Assert.Equal("Menu", Scene);
         Restart();
@@ -247,12 +250,23 @@ public class JobTests : Play
     [Fact]
     public void Job16_DoorOpensWhenItsSideIsCleared()
     {
-        ToLevel(10);
-        WallTopDown[] walls = UnityEngine.Object.FindObjectsOfType<WallTopDown>();
-        Assert.All(walls, x => Assert.Equal(0f, x.speed));
-        Do("key Q", "key Q", "key Q", "wait 0.6");
-        Assert.Equal(-5f, Find("DoorBottom").GetComponent<WallTopDown>().speed);
+        ToLevel(10, false);
+        GameObject door = Find("DoorBottom");
+        while (GameObject.FindGameObjectsWithTag(Tags.BALL).Any(x => x.transform.position.x < 3f))
+        {
+            foreach (GameObject ball in GameObject.FindGameObjectsWithTag(Tags.BALL).Where(x => x.transform.position.x < 3f))
+            {
+                ball.GetComponent<Ball>().Split();
+            }
+            Do("wait 0.1");
+        }
+        Assert.Equal(0f, door.GetComponent<WallTopDown>().speed);
+        Do("wait 0.5");
+        Assert.Equal(-5f, door.GetComponent<WallTopDown>().speed);
         Assert.Equal(5f, Find("DoorTop").GetComponent<WallTopDown>().speed);
+        Do("wait 3");
+        Assert.Equal(1, Balls("BallBehindDoor"));
+        Assert.InRange(door.transform.position.y, -6f, -5f);
     }
 
     [Fact]

@@ -206,6 +206,16 @@ public class RuleTests : Play
         Do("wait 3.6");
         Assert.Equal(7f, Math.Abs(GameObject.FindGameObjectWithTag(Tags.BALL).transform.position.x), 0);
 
+        // A ball leaving the left wall turns back toward it only in Level17 (and Level21).
+        foreach (int level in new[] { 1, 17 })
+        {
+            Restart();
+            ToLevel(level, false);
+            Find("BallBig").transform.position = new Vector3(-7.8f, -1.5f, 0f);
+            Do("wait 3.6");
+            Assert.Equal(level == 17 ? -2f : 2f, Find("BallBig").GetComponent<Rigidbody2D>().velocity.x);
+        }
+
         Restart();
         ToLevel(7);
         Assert.Equal(0f, Find("WallColliderTop").transform.position.y, 2);
