@@ -7,10 +7,9 @@ using UnityEngine;
 
 namespace ChartboostSDK
 {
+    // Named by the failure callbacks, which the stand-in never raises.
     public enum CBImpressionError
     {
-        Internal = 0,
-        NoAdFound = 6
     }
 
     public class CBLocation

@@ -22,7 +22,7 @@ namespace UnityEngine
         internal static List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static List<Invocation> invokes = new List<Invocation>();
-        internal static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+        internal static List<KeyValuePair<GameObject, float>> destroys = new List<KeyValuePair<GameObject, float>>();
         internal static List<Action> nextFrame = new List<Action>();
         internal static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
         internal static Scene activeScene;
@@ -133,12 +133,12 @@ namespace UnityEngine
                     inv.owner.Send(inv.method);
                 }
             }
-            foreach (KeyValuePair<Object, float> d in destroys.ToArray())
+            foreach (KeyValuePair<GameObject, float> d in destroys.ToArray())
             {
                 if (d.Value <= Time.time)
                 {
                     destroys.Remove(d);
-                    DestroyNow(d.Key as GameObject ?? ((Component)d.Key).gameObject);
+                    DestroyNow(d.Key);
                 }
             }
             if (pendingScene >= 0)

@@ -47,11 +47,6 @@ namespace UnityEngine
             return RuntimeHelpers.GetHashCode(this);
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         public static Object Instantiate(Object original)
         {
             return Clone(original, null);
@@ -71,7 +66,7 @@ namespace UnityEngine
         {
             if (obj != null)
             {
-                Engine.destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
+                Engine.destroys.Add(new KeyValuePair<GameObject, float>((GameObject)obj, Time.time + t));
             }
         }
 

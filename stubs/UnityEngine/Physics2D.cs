@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's 2D physics, kept plain: bodies move by velocity and gravity,
 // colliders are axis-aligned boxes, overlaps that begin send trigger or collision messages, and
-// a dynamic body is pushed out of a collider that has no body.
+// a body is pushed out of a collider that has no body.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,8 +8,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float gravityScale = 1f;
-        public bool isKinematic;
         public bool simulated = true;
         Vector2? target;
 
@@ -31,9 +29,9 @@ namespace UnityEngine
                 transform.position = new Vector3(target.Value.x, target.Value.y, transform.position.z);
                 target = null;
             }
-            else if (!isKinematic)
+            else
             {
-                velocity.y -= 9.81f * gravityScale * dt;
+                velocity.y -= 9.81f * dt;
                 transform.position += (Vector3)velocity * dt;
             }
         }
@@ -215,12 +213,12 @@ namespace UnityEngine
             return aMin.x < bMax.x && bMin.x < aMax.x && aMin.y < bMax.y && bMin.y < aMax.y;
         }
 
-        // A dynamic body leaves a collider with no body along the shallowest axis, and its velocity
+        // A body leaves a collider that has no body along the shallowest axis, and its velocity
         // into that collider becomes 0.
         static void PushOut(Collider2D moving, Collider2D wall)
         {
             Rigidbody2D body = moving.body;
-            if (body == null || body.isKinematic || wall.body != null)
+            if (body == null || wall.body != null)
             {
                 return;
             }

@@ -35,11 +35,6 @@ namespace UnityEngine
         {
             return new Vector2(v.x, v.y);
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0:F2}, {1:F2})", x, y);
-        }
     }
 
     [Serializable]
@@ -100,14 +95,10 @@ namespace UnityEngine
     [Serializable]
     public struct Quaternion
     {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
-
+        // Nothing in the game turns: every rotation is the identity.
         public static Quaternion identity
         {
-            get { return new Quaternion { w = 1f }; }
+            get { return new Quaternion(); }
         }
     }
 
