@@ -72,8 +72,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? ((Component)target).gameObject;
-            go.transform.root.gameObject.keep = true;
+            ((GameObject)target).transform.root.gameObject.keep = true;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -126,7 +125,6 @@ namespace UnityEngine
             copy.transform.parent = parent;
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.localScale = source.transform.localScale;
-            copy.transform.rotation = source.transform.rotation;
             if (parent != null)
             {
                 copy.activeSelfFlag = source.activeSelf;
@@ -182,10 +180,6 @@ namespace UnityEngine
             {
                 return SerializableType(t.GetGenericArguments()[0]);
             }
-            if (t.IsArray)
-            {
-                return SerializableType(t.GetElementType());
-            }
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
                 || (t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t));
         }
@@ -207,15 +201,6 @@ namespace UnityEngine
                 foreach (object x in list)
                 {
                     copy.Add(CopyValue(x, item, map));
-                }
-                return copy;
-            }
-            if (value is Array array)
-            {
-                Array copy = Array.CreateInstance(type.GetElementType(), array.Length);
-                for (int i = 0; i < array.Length; i++)
-                {
-                    copy.SetValue(CopyValue(array.GetValue(i), type.GetElementType(), map), i);
                 }
                 return copy;
             }
