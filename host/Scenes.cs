@@ -242,9 +242,8 @@ public static class Scenes
         string name = "Level" + level;
         GameObject prefabs = Prefabs();
 
-        GameObject camera = Make("Main Camera", null, 0f, 0f);
+        GameObject camera = Make("Main Camera", null);
         camera.tag = "MainCamera";
-        camera.transform.localPosition = new Vector3(0f, 0f, -10f);
         camera.AddComponent<Camera>();
 
         // Side walls are scaled (world height, 0.8), so their collider stands upright this way.
@@ -368,7 +367,6 @@ public static class Scenes
             GameObject icon = Make("Life" + i, hud.transform);
             icon.AddComponent<Image>();
             Life life = icon.AddComponent<Life>();
-            life.ID = i - 1;
             life.yesLife = Named<Sprite>("yesLife");
             life.notLife = Named<Sprite>("notLife");
             ui.lifeList.Add(life);
