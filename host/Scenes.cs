@@ -337,12 +337,15 @@ public static class Scenes
             doors.walls.Add(DoorWall("DoorLeftTop", -6f, 1.75f, 3.3f).AddComponent<WallTopDown>());
             doors.walls.Add(DoorWall("DoorRightBottom", 6f, -1.5f, 3.2f).AddComponent<WallTopDown>());
             doors.walls.Add(DoorWall("DoorRightTop", 6f, 1.75f, 3.3f).AddComponent<WallTopDown>());
+            Object.Instantiate(big, new Vector3(-7.3f, -1.5f, 0f), Quaternion.identity).name = "BallBehindDoor";
+            Object.Instantiate(big, new Vector3(7.3f, -1.5f, 0f), Quaternion.identity).name = "BallBehindDoor";
         }
         if (name == "Level21")
         {
             Level21Controll spawner = Make("Level21Controll", null).AddComponent<Level21Controll>();
-            spawner.spawnLeftTrs = Make("SpawnLeft", null, -7f, 2f).transform;
-            spawner.spawnRightTrs = Make("SpawnRight", null, 7f, 2f).transform;
+            // Low enough that a medium ball launched from here stays below the ceiling.
+            spawner.spawnLeftTrs = Make("SpawnLeft", null, -7f, 1f).transform;
+            spawner.spawnRightTrs = Make("SpawnRight", null, 7f, 1f).transform;
             spawner.ballPrefab.Add(big);
             spawner.ballPrefab.Add(medium);
         }

@@ -204,7 +204,7 @@ public class JobTests : Play
         Do("click No");
         Assert.Null(Find("QuitWindow"));
         Assert.False(Data.Instance.Pause);
-        Do("click Quit", "click Yes", "wait 1");
+        Do("click Quit", "click Yes", "wait 1.1");
         Assert.Equal("Menu", Scene);
     }
 

@@ -179,6 +179,19 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void ANewLevelIsNeverShownBeforeItsScriptsStart()
+    {
+        ToMenu();
+        Do("click Play");
+        while (Scene == "Menu")
+        {
+            Do("wait 0.0167");
+        }
+        Assert.Equal("1", TextOf("Level"));
+        Assert.Null(Find("LoseWindow"));
+    }
+
+    [Fact]
     public void SoundIsOnWhenNothingIsSaved()
     {
         ToMenu();
@@ -203,8 +216,12 @@ public class RuleTests : Play
         Restart();
         ToLevel(21, false);
         Assert.Equal(0, Balls("Ball"));
+        // A medium ball, launched upward, stays below the ceiling.
+        Find("Level21Controll").GetComponent<Level21Controll>().ballPrefab.RemoveAt(0);
         Do("wait 3.6");
         Assert.Equal(7f, Math.Abs(GameObject.FindGameObjectWithTag(Tags.BALL).transform.position.x), 0);
+        Do("wait 1");
+        Assert.Equal(1, Balls("Ball"));
 
         // A ball leaving the left wall turns back toward it only in Level17 (and Level21).
         foreach (int level in new[] { 1, 17 })

@@ -102,12 +102,18 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One frame: FixedUpdate, physics, Update, coroutines and Invokes, destroys, scene load.</summary>
+        /// <summary>One frame: scene load, Starts, FixedUpdate, physics, Update, coroutines and Invokes, destroys.</summary>
         public static void Frame()
         {
             Time.frameCount++;
             Time.deltaTime = Step * Time.timeScale;
             Time.time += Time.deltaTime;
+            if (pendingScene >= 0)
+            {
+                int index = pendingScene;
+                pendingScene = -1;
+                LoadScene(index);
+            }
             Action[] callbacks = nextFrame.ToArray();
             nextFrame.Clear();
             foreach (Action a in callbacks)
@@ -140,12 +146,6 @@ namespace UnityEngine
                     destroys.Remove(d);
                     DestroyNow(d.Key);
                 }
-            }
-            if (pendingScene >= 0)
-            {
-                int index = pendingScene;
-                pendingScene = -1;
-                LoadScene(index);
             }
         }
 

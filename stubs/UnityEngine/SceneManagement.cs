@@ -1,5 +1,5 @@
 // Stand-in for Unity's scene manager (UnityEngine.SceneManagement): scenes are registered by the
-// host in build order, and a load takes effect at the end of the frame.
+// host in build order, and a load takes effect at the start of the next frame.
 using System;
 
 namespace UnityEngine.SceneManagement
