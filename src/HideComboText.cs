@@ -12,7 +12,7 @@ public class HideComboText : MonoBehaviour
 
 	void OnDisable ()
 	{
-		StopCoroutine (HideText ());
+		StopAllCoroutines ();
 	}
 
 	IEnumerator HideText ()

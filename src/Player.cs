@@ -282,14 +282,13 @@ public class Player : MonoBehaviour
             {
                 this.SetAnimValue(0);
             }
-            // While dead, _state is sent to the animator, not the field set to 4.
             this.state = this._state;
             this.animator.SetInteger("state", this._state);
         }
         else
         {
             this.state = 4;
-            this.animator.SetInteger("state", this._state);
+            this.animator.SetInteger("state", this.state);
         }
     }
 

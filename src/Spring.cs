@@ -9,8 +9,8 @@ public class Spring : MonoBehaviour
     private CapsuleCollider2D _col2D;
 
     public float speed = 2;
-    public float scaleFactorX = 0.02f;
-    public float scaleFactorY = 0.01f;
+    public float scaleFactorX = 1.2f;
+    public float scaleFactorY = 0.6f;
 
     void Start ()
     {
@@ -24,8 +24,8 @@ public class Spring : MonoBehaviour
         if(_isMove)
         {
             transform.localPosition += Vector3.up * Time.deltaTime*Data.TimeScaleOur * speed;
-            // Scale grows by a fixed step each frame, with no deltaTime or TimeScaleOur factor.
-            transform.localScale += new Vector3(scaleFactorX, scaleFactorY, 0);
+            // Scale grows per second, scaled like the movement, so it keeps pace at any frame rate.
+            transform.localScale += new Vector3(scaleFactorX, scaleFactorY, 0) * Time.deltaTime*Data.TimeScaleOur;
         }
 	}
 

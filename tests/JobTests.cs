@@ -158,6 +158,8 @@ public class JobTests : Play
         Assert.Equal(4, Data.Instance.PlayerLife);
         Assert.True(Player.Death);
         Assert.NotNull(Find("HalloBlack"));
+        Do("release Left", "wait 0.1");
+        Assert.Equal(4, Player.GetComponent<Animator>().GetInteger("state"));
         Do("click Quit");
         Assert.Null(Find("QuitWindow"));
         Do("wait 3");
