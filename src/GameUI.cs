@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
-using System.Collections;
 
 /// <summary>
 /// Scene HUD controller. Awake stores this object in Instance, so the last one to awaken is the one
