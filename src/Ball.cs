@@ -125,7 +125,7 @@ public class Ball : MonoBehaviour
         if (col.gameObject.tag == Tags.WALL_COLLIDER_BOTTOM)
         {
             this._rigidbody2DBall.velocity = Vector2.zero;
-            this._rigidbody2DBall.velocity = new Vector2((float)this.direction * this.velocityX, this.velocityY);
+            this._rigidbody2DBall.velocity = new Vector2(this.direction * this.velocityX, this.velocityY);
         }
         else if (SceneHelper.CURRENT_LEVEL_NAME == "Level17" || SceneHelper.CURRENT_LEVEL_NAME == "Level21")
         {
@@ -168,7 +168,7 @@ public class Ball : MonoBehaviour
         this.PauseBall();
         // Uses _coefX, not direction: a child with Coef = 0 launches straight up with no
         // horizontal speed.
-        this._rigidbody2DBall.velocity = new Vector2((float)this._coefX * this.startVelocityX, this.startVelocityY);
+        this._rigidbody2DBall.velocity = new Vector2(this._coefX * this.startVelocityX, this.startVelocityY);
     }
 
     /// <summary>

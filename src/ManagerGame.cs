@@ -42,10 +42,10 @@ public class ManagerGame : MonoBehaviour
         {
             instance = this;
         }
-        this._worldScreenHeight = (double)(Camera.main.orthographicSize * 2f);
+        this._worldScreenHeight = Camera.main.orthographicSize * 2f;
         // World width from height and aspect ratio: size 5 on 1920x1080 gives height 10 and width
         // about 17.8.
-        this._worldScreenWidth = this._worldScreenHeight / (double)Screen.height * (double)Screen.width;
+        this._worldScreenWidth = this._worldScreenHeight / Screen.height * Screen.width;
     }
 
     private void Start()
@@ -72,18 +72,18 @@ public class ManagerGame : MonoBehaviour
         this.wallColliderLeft.transform.localScale = new Vector3(1f * (float)this._worldScreenHeight, 0.8f, 1f);
         this.wallColliderTop.transform.localScale = new Vector3(1f * (float)this._worldScreenWidth, 0.7f, 1f);
         this.wallColliderBottom.transform.localScale = new Vector3(1f * (float)this._worldScreenWidth, 0.5f, 1f);
-        this.wallColliderRight.transform.localPosition = Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width, (float)Screen.height / 2f, 1f));
-        this.wallColliderLeft.transform.localPosition = Camera.main.ScreenToWorldPoint(new Vector3(0f, (float)Screen.height / 2f, 1f));
+        this.wallColliderRight.transform.localPosition = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height / 2f, 1f));
+        this.wallColliderLeft.transform.localPosition = Camera.main.ScreenToWorldPoint(new Vector3(0f, Screen.height / 2f, 1f));
         if (SceneHelper.CURRENT_LEVEL_NAME == "Level7")
         {
             // In this level the ceiling sits at mid-screen instead of 87.5% of the height.
-            this.wallColliderTop.transform.localPosition = Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width / 2f, (float)Screen.height * 0.5f, 1f));
+            this.wallColliderTop.transform.localPosition = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2f, Screen.height * 0.5f, 1f));
         }
         else
         {
-            this.wallColliderTop.transform.localPosition = Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width / 2f, (float)Screen.height * 0.875f, 1f));
+            this.wallColliderTop.transform.localPosition = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2f, Screen.height * 0.875f, 1f));
         }
-        this.wallColliderBottom.transform.localPosition = Camera.main.ScreenToWorldPoint(new Vector3((float)Screen.width / 2f, (float)Screen.height * 0.165f, 1f));
+        this.wallColliderBottom.transform.localPosition = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2f, Screen.height * 0.165f, 1f));
     }
 
     /// <summary>

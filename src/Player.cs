@@ -245,7 +245,7 @@ public class Player : MonoBehaviour
         {
             return;
         }
-        this.movement = (float)i * this.speed;
+        this.movement = i * this.speed;
         if (this.movement < 0f)
         {
             this.SetAnimValue(3);
