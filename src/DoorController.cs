@@ -17,21 +17,21 @@ public class DoorController : MonoBehaviour
         while (true)
         {
             GameObject[] balls = GameObject.FindGameObjectsWithTag(Tags.BALL);
-            bool isDestoryedAll = false;
+            bool isBallRemaining = false;
             foreach (var ball in balls)
             {
                 if (IsLeftCheck)
                 {
                     // Becomes true as soon as any one ball is still on the checked side.
-                    isDestoryedAll = isDestoryedAll || ball.transform.position.x < walls[0].transform.position.x;
+                    isBallRemaining = isBallRemaining || ball.transform.position.x < walls[0].transform.position.x;
                 }
                 else
                 {
-                    isDestoryedAll = isDestoryedAll || ball.transform.position.x > walls[0].transform.position.x;
+                    isBallRemaining = isBallRemaining || ball.transform.position.x > walls[0].transform.position.x;
                 }
             }
 
-            if (!isDestoryedAll)
+            if (!isBallRemaining)
             {
                 // Only one or two walls get a speed. Other counts still end the polling.
                 if (walls.Count == 1)

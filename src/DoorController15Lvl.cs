@@ -15,13 +15,13 @@ public class DoorController15Lvl : MonoBehaviour
         while (true)
         {
             GameObject[] balls = GameObject.FindGameObjectsWithTag(Tags.BALL);
-            bool isDestoryedAll = false;
+            bool isBallRemaining = false;
             foreach (var ball in balls)
             {
-                isDestoryedAll = isDestoryedAll || (ball.transform.position.x < 6 && ball.transform.position.x>-6);
+                isBallRemaining = isBallRemaining || (ball.transform.position.x < 6 && ball.transform.position.x>-6);
             }
 
-            if (!isDestoryedAll)
+            if (!isBallRemaining)
             {
                 walls[0].speed = -3;
                 walls[1].speed = 3;

@@ -16,20 +16,20 @@ public class MoveRightWall : MonoBehaviour
         while (true)
         {
             GameObject[] balls = GameObject.FindGameObjectsWithTag(Tags.BALL);
-            bool isDestoryedAll = false;
+            bool isBallRemaining = false;
             foreach (var ball in balls)
             {
                 if (IsLeftCheck)
                 {
-                    isDestoryedAll = isDestoryedAll || ball.transform.position.x < transform.position.x;
+                    isBallRemaining = isBallRemaining || ball.transform.position.x < transform.position.x;
                 }
                 else
                 {
-                    isDestoryedAll = isDestoryedAll || ball.transform.position.x > transform.position.x;
+                    isBallRemaining = isBallRemaining || ball.transform.position.x > transform.position.x;
                 }
             }
 
-            if (!isDestoryedAll)
+            if (!isBallRemaining)
             {
                 // Deactivating the object also halts this coroutine and Update.
                 gameObject.SetActive(false);
