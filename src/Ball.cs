@@ -190,16 +190,16 @@ public class Ball : MonoBehaviour
             if (this._countCreateNextBall <= 3)
             {
                 // Children are offset by 0.1 on each side so they do not start overlapping.
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.childBall, new Vector3(this._pos.x - 0.1f, this._pos.y, this._pos.z), Quaternion.identity);
-                GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.childBall, new Vector3(this._pos.x + 0.1f, this._pos.y, this._pos.z), Quaternion.identity);
+                UnityEngine.Object.Instantiate<GameObject>(this.childBall, new Vector3(this._pos.x - 0.1f, this._pos.y, this._pos.z), Quaternion.identity);
+                GameObject rightBall = UnityEngine.Object.Instantiate<GameObject>(this.childBall, new Vector3(this._pos.x + 0.1f, this._pos.y, this._pos.z), Quaternion.identity);
                 AudioHelper.Instance.PlaySound(AudioHelper.Instance.ballBrocken_2);
-                gameObject2.GetComponent<Ball>().Coef = -1;
+                rightBall.GetComponent<Ball>().Coef = -1;
                 // A count of exactly 3 adds a third child in the middle with zero horizontal
                 // coefficient.
                 if (this._countCreateNextBall == 3)
                 {
-                    GameObject gameObject3 = UnityEngine.Object.Instantiate<GameObject>(this.childBall, new Vector3(this._pos.x, this._pos.y, this._pos.z), Quaternion.identity);
-                    gameObject3.GetComponent<Ball>().Coef = 0;
+                    GameObject middleBall = UnityEngine.Object.Instantiate<GameObject>(this.childBall, this._pos, Quaternion.identity);
+                    middleBall.GetComponent<Ball>().Coef = 0;
                 }
             }
         }

@@ -37,14 +37,14 @@ public class Level21Controll : MonoBehaviour
         int index = UnityEngine.Random.Range(0, this.ballPrefab.Count);
         if (UnityEngine.Random.Range(0, 2) == 0)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.ballPrefab[index], this.spawnLeftTrs.position, Quaternion.identity);
+            UnityEngine.Object.Instantiate<GameObject>(this.ballPrefab[index], this.spawnLeftTrs.position, Quaternion.identity);
         }
         else
         {
-            GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.ballPrefab[index], this.spawnRightTrs.position, Quaternion.identity);
+            GameObject ball = UnityEngine.Object.Instantiate<GameObject>(this.ballPrefab[index], this.spawnRightTrs.position, Quaternion.identity);
             // Right-side balls flip both start and bounce X velocity so they move inward.
-            gameObject2.GetComponent<Ball>().startVelocityX *= -1f;
-            gameObject2.GetComponent<Ball>().velocityX *= -1f;
+            ball.GetComponent<Ball>().startVelocityX *= -1f;
+            ball.GetComponent<Ball>().velocityX *= -1f;
         }
     }
 }

@@ -332,22 +332,22 @@ public class Player : MonoBehaviour
             }
             else
             {
-                Vector3 zero = Vector3.zero;
-                GameObject gameObject;
+                Vector3 spawnPosition;
+                GameObject bullet;
                 if (ManagerGame.instance.currentBonus == Bonuses.Spring)
                 {
-                    zero = this.bulletSpawnPositionTop.position;
+                    spawnPosition = this.bulletSpawnPositionTop.position;
                     AudioHelper.Instance.PlaySound(AudioHelper.Instance.springShootHero);
-                    gameObject = UnityEngine.Object.Instantiate<GameObject>(this.currentBullet, zero, Quaternion.identity);
+                    bullet = UnityEngine.Object.Instantiate<GameObject>(this.currentBullet, spawnPosition, Quaternion.identity);
                 }
                 else
                 {
-                    zero = this.bulletSpawnPositionBot.position;
+                    spawnPosition = this.bulletSpawnPositionBot.position;
                     AudioHelper.Instance.PlaySound(AudioHelper.Instance.simpleShootHero);
-                    gameObject = UnityEngine.Object.Instantiate<GameObject>(this.currentBullet, zero, Quaternion.identity);
-                    if (gameObject.GetComponent<Chain>() != null)
+                    bullet = UnityEngine.Object.Instantiate<GameObject>(this.currentBullet, spawnPosition, Quaternion.identity);
+                    if (bullet.GetComponent<Chain>() != null)
                     {
-                        gameObject.GetComponent<Chain>().Init(ManagerGame.instance.currentBonus);
+                        bullet.GetComponent<Chain>().Init(ManagerGame.instance.currentBonus);
                     }
                 }
                 // One shot at a time: fire stays blocked until the shot reports back via
