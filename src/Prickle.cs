@@ -18,7 +18,7 @@ public class Prickle : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.tag == "Ball")
+        if (col.gameObject.tag == Tags.BALL)
         {
             this.isCollided = true;
             this.PlayerCanFire();
