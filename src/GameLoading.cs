@@ -48,7 +48,6 @@ public class GameLoading : MonoBehaviour
                 break;
             }
         }
-        yield break;
     }
 
     private void Update()

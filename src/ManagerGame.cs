@@ -160,6 +160,5 @@ public class ManagerGame : MonoBehaviour
             }
         }
         base.StopCoroutine(this.CheckIfWin());
-        yield break;
     }
 }
