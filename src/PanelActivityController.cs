@@ -17,8 +17,8 @@ public class PanelActivityController : MonoBehaviour
     {
         setPanelActivity = new EventManager.EventWrapper((MyEvent myEvent) =>
         {
-            MenuState panel = (MenuState)myEvent.parameter;
-            UpdatePanelActivity(panel);
+            MenuState sentPanel = (MenuState)myEvent.parameter;
+            UpdatePanelActivity(sentPanel);
         });
         EventManager.instance.Listen(EventManager.SET_ACTIVE_PANEL, setPanelActivity);
     }
